@@ -130,12 +130,8 @@ namespace CaeKnowledge.View
             }
         }
 
-        /// <summary>
-        /// Shares display order 4 with RadialForceConstant, so their relative order in the grid is
-        /// not fixed by this value.
-        /// </summary>
         [Category("2切削力系数")]
-        [OrderedDisplayName(4, 6, "切向刀刃常数Tc")]
+        [OrderedDisplayName(5, 6, "切向刀刃常数Tc")]
         public double TangentialForceConstant
         {
             get => _cuttingParameter.TangentialForceConstant;
