@@ -1,9 +1,11 @@
 using CaeKnowledge.Data;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using static System.FormattableString;
 
 namespace CaeKnowledge
 {
@@ -30,16 +32,15 @@ namespace CaeKnowledge
                 // 3. 遍历每一个刀具位置对象，将其转换为CSV格式的一行字符串
                 foreach (var pos in positions)
                 {
-                    // Numbers are formatted with the current culture. A culture with comma
-                    // decimals would add extra commas, and loading would skip the line for having
-                    // more than 21 fields.
-                    string line = $"{pos.X},{pos.Y},{pos.Z}," +
-                                  $"{pos.I},{pos.J},{pos.K}," +
-                                  $"{(int)pos.SegmentType}," + // 枚举要转换为整数
-                                  $"{pos.Cx},{pos.Cy},{pos.Cz}," +
-                                  $"{pos.FeedRate},{pos.SpindleSpeed},{pos.RadialDepth}," +
-                                  $"{pos.AxialDepth},{pos.CurvatureRadius},{pos.AverageFx},{pos.AverageFy},{pos.AverageFz}," +
-                                  $"{pos.MaxFx},{pos.MaxFy},{pos.MaxFz}";
+                    // Numbers are written in the invariant culture, so a culture with comma
+                    // decimals adds no extra commas and loading reads the same 21 fields.
+                    string line = Invariant($"{pos.X},{pos.Y},{pos.Z},") +
+                                  Invariant($"{pos.I},{pos.J},{pos.K},") +
+                                  Invariant($"{(int)pos.SegmentType},") + // 枚举要转换为整数
+                                  Invariant($"{pos.Cx},{pos.Cy},{pos.Cz},") +
+                                  Invariant($"{pos.FeedRate},{pos.SpindleSpeed},{pos.RadialDepth},") +
+                                  Invariant($"{pos.AxialDepth},{pos.CurvatureRadius},{pos.AverageFx},{pos.AverageFy},{pos.AverageFz},") +
+                                  Invariant($"{pos.MaxFx},{pos.MaxFy},{pos.MaxFz}");
                     lines.Add(line);
                 }
 
@@ -97,28 +98,28 @@ namespace CaeKnowledge
                     try
                     {
                         // 3. 将字符串转换为对应的数据类型
-                        pos.X = double.Parse(values[0]);
-                        pos.Y = double.Parse(values[1]);
-                        pos.Z = double.Parse(values[2]);
-                        pos.I = double.Parse(values[3]);
-                        pos.J = double.Parse(values[4]);
-                        pos.K = double.Parse(values[5]);
+                        pos.X = double.Parse(values[0], CultureInfo.InvariantCulture);
+                        pos.Y = double.Parse(values[1], CultureInfo.InvariantCulture);
+                        pos.Z = double.Parse(values[2], CultureInfo.InvariantCulture);
+                        pos.I = double.Parse(values[3], CultureInfo.InvariantCulture);
+                        pos.J = double.Parse(values[4], CultureInfo.InvariantCulture);
+                        pos.K = double.Parse(values[5], CultureInfo.InvariantCulture);
                         // Any integer is accepted as a segment type, with no range check.
                         pos.SegmentType = (EnumSegmentType)int.Parse(values[6]); // 枚举类型转换
-                        pos.Cx = double.Parse(values[7]);
-                        pos.Cy = double.Parse(values[8]);
-                        pos.Cz = double.Parse(values[9]);
-                        pos.FeedRate = double.Parse(values[10]);
-                        pos.SpindleSpeed = double.Parse(values[11]);
-                        pos.RadialDepth = double.Parse(values[12]);
-                        pos.AxialDepth = double.Parse(values[13]);
-                        pos.CurvatureRadius = double.Parse(values[14]);
-                        pos.AverageFx = double.Parse(values[15]);
-                        pos.AverageFy = double.Parse(values[16]);
-                        pos.AverageFz = double.Parse(values[17]);
-                        pos.MaxFx = double.Parse(values[18]);
-                        pos.MaxFy = double.Parse(values[19]);
-                        pos.MaxFz = double.Parse(values[20]);
+                        pos.Cx = double.Parse(values[7], CultureInfo.InvariantCulture);
+                        pos.Cy = double.Parse(values[8], CultureInfo.InvariantCulture);
+                        pos.Cz = double.Parse(values[9], CultureInfo.InvariantCulture);
+                        pos.FeedRate = double.Parse(values[10], CultureInfo.InvariantCulture);
+                        pos.SpindleSpeed = double.Parse(values[11], CultureInfo.InvariantCulture);
+                        pos.RadialDepth = double.Parse(values[12], CultureInfo.InvariantCulture);
+                        pos.AxialDepth = double.Parse(values[13], CultureInfo.InvariantCulture);
+                        pos.CurvatureRadius = double.Parse(values[14], CultureInfo.InvariantCulture);
+                        pos.AverageFx = double.Parse(values[15], CultureInfo.InvariantCulture);
+                        pos.AverageFy = double.Parse(values[16], CultureInfo.InvariantCulture);
+                        pos.AverageFz = double.Parse(values[17], CultureInfo.InvariantCulture);
+                        pos.MaxFx = double.Parse(values[18], CultureInfo.InvariantCulture);
+                        pos.MaxFy = double.Parse(values[19], CultureInfo.InvariantCulture);
+                        pos.MaxFz = double.Parse(values[20], CultureInfo.InvariantCulture);
 
                         positions.Add(pos);
                     }

@@ -1,6 +1,7 @@
 using CaeKnowledge;
 using CaeKnowledge.Data;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -16,6 +17,9 @@ public class ToolPositionFileTests
     [Fact]
     public void SaveThenLoad_GivesBackAllFieldsAndSkipsMalformedRows()
     {
+        // 逗号作小数点的区域设置下保存和读取
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         var arc = new ToolPosition
         {
             X = 1.5, Y = 2, Z = -3, I = 0, J = 0, K = 1, SegmentType = EnumSegmentType.Arc, Cx = 4, Cy = 5, Cz = 6,
@@ -28,6 +32,7 @@ public class ToolPositionFileTests
         ToolPositionFileHelper.SaveToolPositionsToFile(new List<ToolPosition> { arc, line }, path);
         File.AppendAllLines(path, new[] { "1,2,3" });
         var loaded = ToolPositionFileHelper.LoadToolPositionsFromFile(path);
+        CultureInfo.CurrentCulture = culture;
 
         Assert.Equal(new[] { arc, line }.Select(Fields), loaded.Select(Fields));
         Assert.Empty(ToolPositionFileHelper.LoadToolPositionsFromFile(path + ".missing"));
