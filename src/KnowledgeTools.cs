@@ -156,7 +156,7 @@ namespace CaeKnowledge
             if (!File.Exists(fullPath))
                 return new DataTable();
 
-            using (var stream = new FileStream(fullPath, FileMode.Open))
+            using (var stream = new FileStream(fullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 // The extension includes the dot, for example ".xlsx".
                 var excelType = Path.GetExtension(fullPath);
