@@ -119,7 +119,7 @@ namespace CaeKnowledge
                 {
                     foreach (DataRow row in dt.Rows)
                     {
-                        var list1 = new CuttingParameter(ObjectId.NewObjectId())
+                        var parameter = new CuttingParameter(ObjectId.NewObjectId())
                         {
                             Pid = row[0].ToString(),
                             Cid = row[1].ToString(),
@@ -132,7 +132,7 @@ namespace CaeKnowledge
                             TangentialForceConstant = DoubleParse(row[8].ToString()),
                         };
 
-                        list.Add(new ViewCuttingParameter(list1));
+                        list.Add(new ViewCuttingParameter(parameter));
                     }
                 }
                 else
@@ -160,8 +160,7 @@ namespace CaeKnowledge
             {
                 // The extension includes the dot, for example ".xlsx".
                 var excelType = Path.GetExtension(fullPath);
-                var dt = NpoiExcelImportHelper.Self.ExcelToDataTable(stream, excelType, out isSuccess, out resultMsg);
-                return dt;
+                return NpoiExcelImportHelper.Self.ExcelToDataTable(stream, excelType, out isSuccess, out resultMsg);
             }
         }
 
@@ -303,7 +302,7 @@ namespace CaeKnowledge
         /// </summary>
         public static ViewCutter ToCutter(DataRow row)
         {
-            var v = new Cutter(row["Id"] as ObjectId)
+            var cutter = new Cutter(row["Id"] as ObjectId)
             {
                 Cid = (string)row["Cid"],
                 Cname = (string)row["Cname"],
@@ -317,7 +316,7 @@ namespace CaeKnowledge
                 Flute = (int)row["Flute"],
                 HelixAngle = (double)row["HelixAngle"]
             };
-            return new ViewCutter(v);
+            return new ViewCutter(cutter);
         }
         #endregion
         /// <summary>
