@@ -13,14 +13,12 @@ namespace CaeKnowledge
     {
         public static double Distance(double x1, double y1, double z1, double x2, double y2, double z2)
         {
-            double d = Math.Sqrt(Math.Pow((x1 - x2), 2) + Math.Pow((y1 - y2), 2) + Math.Pow((z1 - z2), 2));
-            return d;
+            return Math.Sqrt(Math.Pow((x1 - x2), 2) + Math.Pow((y1 - y2), 2) + Math.Pow((z1 - z2), 2));
         }
 
         static double Distance(FeNode n1, FeNode n2)
         {
-            double d = Math.Sqrt(Math.Pow((n1.X - n2.X), 2) + Math.Pow((n1.Y - n2.Y), 2) + Math.Pow((n1.Z - n2.Z), 2));
-            return d;
+            return Math.Sqrt(Math.Pow((n1.X - n2.X), 2) + Math.Pow((n1.Y - n2.Y), 2) + Math.Pow((n1.Z - n2.Z), 2));
         }
 
         /// <summary>
@@ -34,14 +32,14 @@ namespace CaeKnowledge
         {
             // Returns every node inside the radius, not only the nearest one, in the mesh's
             // enumeration order. The list is empty when none qualify.
-            var s = new List<FeNode>();
+            var closestNodes = new List<FeNode>();
             foreach (var node in mesh.Nodes.Values)
             {
                 var d = Distance(node, _base);
                 if (d < minimum)
-                    s.Add(node);
+                    closestNodes.Add(node);
             }
-            return s;
+            return closestNodes;
         }
 
         /// <summary>
@@ -56,11 +54,11 @@ namespace CaeKnowledge
             var elements = new List<FeElement>();
             foreach ( var element in mesh.Elements.Values)
             {
-                var test = element.NodeIds.Select(id => mesh.Nodes[id]).ToList();
+                var nodes = element.NodeIds.Select(id => mesh.Nodes[id]).ToList();
                 // An element qualifies only when all of its nodes are within range, so an element
                 // that straddles the radius is left out.
-                bool isTrue = test.All(node => Distance(node, _base) < minimum);
-                if (isTrue)
+                bool allInRange = nodes.All(node => Distance(node, _base) < minimum);
+                if (allInRange)
                 {
                     elements.Add(element); 
                 }
@@ -84,14 +82,14 @@ namespace CaeKnowledge
                 return null;
 
             var nodeList = set.Labels.Select(id => mesh.Nodes[id]).ToList();
-            var s = new List<FeNode>();
+            var closestNodes = new List<FeNode>();
             nodeList.ForEach(node =>
             {
                 var d = Distance(node, _base);
                 if (d < minimum)
-                    s.Add(node);
+                    closestNodes.Add(node);
             });
-            return s;
+            return closestNodes;
         }
 
         /// <summary>
@@ -107,7 +105,7 @@ namespace CaeKnowledge
             var list = new List<Tuple<FeElement, FeFaceName>>();
 
             // Only 3D elements are scanned, and only faces S1 to S4 are tested.
-            var eleList = mesh.Elements.Values.OfType<FeElement3D>().Select(element => element);
+            var eleList = mesh.Elements.Values.OfType<FeElement3D>();
             foreach (var element in eleList)
             {
                 var faceNames = new FeFaceName[] { FeFaceName.S1, FeFaceName.S2, FeFaceName.S3, FeFaceName.S4 };
@@ -179,25 +177,7 @@ namespace CaeKnowledge
             // 1). For example, 572 gives element 57 and tag 3, the reverse of the key built in
             // GetClosestFaces.
             var ids = surface.FaceIds;
-            return ids.Select(faceId => new
-            {
-                faceId,
-                elemId = faceId / 10,
-            }).Select(s => new
-            {
-                s.faceId,
-                s.elemId,
-                faceTag = s.faceId % 10 + 1,
-            }).Select(s => new
-            {
-                s.faceId,
-                s.faceTag,
-                element = mesh.Elements[s.elemId],
-            }).Select(s => new
-            {
-                s.element,
-                faceName = (FeFaceName)s.faceTag,
-            }).Select(s => new FeFace(s.element, s.faceName))
+            return ids.Select(faceId => new FeFace(mesh.Elements[faceId / 10], (FeFaceName)(faceId % 10 + 1)))
             .ToList();
         }
     }
