@@ -25,7 +25,7 @@ namespace CaeKnowledge.View
         }
 
         /// <summary>
-        /// Returns the same instance the grid edits, not a copy.
+        /// Cutter is a struct, so this returns a copy of the record with the grid's edits so far.
         /// </summary>
         public Data.Cutter GetBase()
         {
